@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene holder for the config assets, reached through Instance.
+/// </summary>
+public class ConfigList : MonoBehaviour {
+    public static ConfigList Instance;
+
+    public LevelConfig levelConfig;
+
+    public RoadConfig RoadConfig;
+
+    public RoleConfig RoleConfig;
+
+    public ShopItemConfig ShopItemConfig;
+
+    public TeachingConfig TeachingConfig;
+
+    public TimeRewardConfig TimeRewardConfig;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    void OnDisable()
+    {
+    }
+
+}

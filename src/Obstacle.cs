@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base marker for road obstacles.
+/// </summary>
+public class Obstacle : MonoBehaviour
+{
+}

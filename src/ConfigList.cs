@@ -21,6 +21,9 @@ public class ConfigList : MonoBehaviour {
     void Awake()
     {
         Instance = this;
+        // The configs load what was saved from the next start on.
+        GameData.Instance.SetInt("first", 0);
+        GameData.Instance.Save();
     }
 
     void OnDisable()

@@ -109,6 +109,15 @@ public class GameControl : MonoBehaviour
         SaveLevelInfo();
         UIMount.Instance.MountWindow(WindowId.ResultWindow, gameWindow);   
         UIMount.Instance.MainSound.SetActive(true);
+        StartCoroutine(EnterReward());
+    }
+
+    /// <summary>
+    /// The result window's button: the reward run may begin.
+    /// </summary>
+    public void ResultTimeComplete()
+    {
+        resultTimeComplete = true;
     }
 
 
@@ -122,6 +131,7 @@ public class GameControl : MonoBehaviour
 
         while (!resultTimeComplete)
             yield return null;
+        RoadMgr.Instance.HideRoad();
         RoadMgr.Instance.EnterReward();
         UIMount.Instance.MountWindow(WindowId.RewardWindow, gameWindow);
         StartCoroutine(LoadScene("RewardScene"));
@@ -204,7 +214,10 @@ public class GameControl : MonoBehaviour
     {
         if (isPlaying)
         {
-            
+            if (Input.GetMouseButtonDown(0))
+                RunnerControl.Instance.SM.ChangeState<JumpState>();
+            if (Input.GetMouseButtonUp(0))
+                RunnerControl.Instance.GetComponent<JumpState>().JumpEnd();
         }
     }
 }

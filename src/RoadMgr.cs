@@ -65,8 +65,7 @@ public class RoadMgr : MonoBehaviour
     {
         GameObject road = null;
         // Index 0 always makes the first prefab at its own position. Later pieces pick from
-        // indices 1 to Count-2, since Random.Range's int upper bound is excluded, so the last
-        // prefab is never picked.
+        // indices 1 to Count-1; Random.Range's int upper bound is excluded.
         if (rewardIndex == 0)
         {
             road = Instantiate(rewardRoadList[rewardIndex]) as GameObject;
@@ -74,7 +73,7 @@ public class RoadMgr : MonoBehaviour
         }
         else
         {
-            road = Instantiate(rewardRoadList[Random.Range(1, rewardRoadList.Count - 1)]) as GameObject;
+            road = Instantiate(rewardRoadList[Random.Range(1, rewardRoadList.Count)]) as GameObject;
             road.transform.SetParent(transform);
             var pos = road.transform.localPosition;
             // ElementAt(Count-1) is the newest piece. Example: lengths 300 and 300 with the last

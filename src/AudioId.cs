@@ -1,0 +1,6 @@
+public enum AudioId
+{
+    EatCoin,
+    DieAudio,
+    JumpAudio,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a config table asset.
+/// </summary>
+public interface IConfig
+{
+}

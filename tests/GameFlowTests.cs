@@ -67,6 +67,7 @@ public class GameFlowTests
         Assert.True(Body.velocity.y < lift - 5);
 
         FramesUntil<FallState>();
+        Assert.IsType<JumpState>(Runner.SM.LastState);
         FramesUntil<RunState>();
         Assert.Equal(0, Runner.transform.position.y);
         Host.Command("tap");
@@ -179,6 +180,8 @@ public class GameFlowTests
     {
         Host.Command("start");
         Host.Command("touch BlueProp");
+        Host.Command("touch Wall");
+        Host.Frames(30);
         GameObject road = RoadMgr.Instance.curRoad;
         Host.Command("touch Hammer");
         Assert.False(Runner.Model.activeSelf);
@@ -191,6 +194,8 @@ public class GameFlowTests
         Assert.NotNull(RoadMgr.Instance.curRoad);
         Assert.Empty(Runner.listProps);
         Assert.Equal(0, Window.eatPropCount);
+        Assert.InRange(Window.curTime, 0, 0.5f);
+        Assert.Equal(ItemColor.Blue, Runner.runnerColor);
         Assert.True(GameControl.Instance.isPlaying);
     }
 
@@ -241,9 +246,26 @@ public class GameFlowTests
         Assert.True(sound.isPlaying);
 
         SnakeHead snake = SnakeHead.Instance;
+        float x = snake.transform.position.x;
+        Host.Frames(3);
+        Assert.Equal(x + 5, snake.transform.position.x, 3);
         Host.Command("touch Stone");
         Assert.True(snake.isRewardEnd);
         Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void RewardRoads_EveryPrefabButTheFirstCanFollow()
+    {
+        Transform roads = RoadMgr.Instance.transform;
+        RoadMgr.Instance.EnterReward();
+        var names = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 40; i++)
+        {
+            RoadMgr.Instance.GenerateNextRoad();
+            names.Add(roads.GetChild(roads.childCount - 1).gameObject.name);
+        }
+        Assert.Equal(new[] { "RewardRoad1", "RewardRoad2" }, names.OrderBy(n => n));
     }
 
     static int RewardPieces()

@@ -96,7 +96,7 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
 
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
+        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)(random.Next() / (double)(int.MaxValue - 1)) * (maxInclusive - minInclusive);
 
         /// <summary>
         /// The maximum is left out.

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -259,7 +260,7 @@ public class GameFlowTests
     {
         Transform roads = RoadMgr.Instance.transform;
         RoadMgr.Instance.EnterReward();
-        var names = new System.Collections.Generic.HashSet<string>();
+        var names = new HashSet<string>();
         for (int i = 0; i < 40; i++)
         {
             RoadMgr.Instance.GenerateNextRoad();

@@ -212,7 +212,8 @@ public static class Host
                 Input.Release();
                 break;
             case "touch":
-                note = Touch(arg) ? note : "nothing named " + arg + "\n";
+                if (!Touch(arg))
+                    note = "nothing named " + arg + "\n";
                 break;
             case "continue":
                 GameControl.Instance.ResultTimeComplete();

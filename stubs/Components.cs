@@ -228,8 +228,6 @@ namespace UnityEngine
         {
             vectors[name] = value;
         }
-
-        public Vector4 GetVector(string name) => vectors.TryGetValue(name, out Vector4 v) ? v : default;
     }
 
     /// <summary>

@@ -66,7 +66,7 @@ public class LevelConfig : AbstractConfig
         return _dict[index];
     }
     /// <summary>
-    /// The dictionary is not serialized, so a new or replaced entry here is not in the list that
+    /// The dictionary is not serialized, so a new or replaced entry also goes into the list that
     /// SaveData writes.
     /// </summary>
     public void SetInfo(int index,LevelInfo info)
@@ -77,11 +77,13 @@ public class LevelConfig : AbstractConfig
         }
         if(_dict.ContainsKey(index))
         {
+            _listLevelInfo[_listLevelInfo.IndexOf(_dict[index])] = info;
             _dict[index] = info;
         }
         else
         {
             _dict.Add(index,info);
+            _listLevelInfo.Add(info);
         }
         SaveData();
     }

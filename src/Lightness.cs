@@ -23,8 +23,12 @@ public class Lightness : MonoBehaviour
         if (_Material)
         {
             // All brightness work is done by the material's shader. With no material assigned,
-            // nothing is written.
+            // the source is passed through unchanged.
             Graphics.Blit(source, destination, _Material);
+        }
+        else
+        {
+            Graphics.Blit(source, destination);
         }
     }
 }

@@ -13,9 +13,8 @@ public class ObstacleStone : Obstacle
         Vector3 s = transform.localScale * (1 - p.y / Screen.height);
         transform.localScale = new Vector3(s.x, transform.localScale.y, s.z);
         Vector3 pos = transform.localPosition;
-        // s.y is the unscaled height, so the stone's base goes to y=0 only when the mesh is one
-        // unit tall.
-        transform.localPosition = new Vector3(pos.x, s.y / 2, pos.z);
+        // The y scale is kept, so the stone's base goes to y=0 when the mesh is one unit tall.
+        transform.localPosition = new Vector3(pos.x, transform.localScale.y / 2, pos.z);
     }
 
     void Update()

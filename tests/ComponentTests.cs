@@ -49,11 +49,13 @@ public class ComponentTests
         info.Star = 3;
         info.collectColors.Add(ItemColor.Red);
         level.SetInfo(2, info);
+        level.SetInfo(3, new LevelInfo { Index = 3, PassTime = 40 });
 
         LevelInfo loaded = ScriptableObject.CreateInstance<LevelConfig>().GetInfo(2);
         Assert.Equal(3, loaded.Star);
         Assert.Equal(new[] { ItemColor.Red }, loaded.collectColors);
         Assert.Equal(20f, loaded.PassTime);
+        Assert.Equal(40f, ScriptableObject.CreateInstance<LevelConfig>().GetInfo(3).PassTime);
         Assert.Equal(2, ScriptableObject.CreateInstance<RoleConfig>().GetInfo(2).Index);
         Assert.Equal(2, ScriptableObject.CreateInstance<ShopItemConfig>().GetCount());
         Assert.Equal(2, ScriptableObject.CreateInstance<TeachingConfig>().GetInfo(2).Index);
@@ -162,7 +164,7 @@ public class ComponentTests
     }
 
     [Fact]
-    public void Lightness_DrawsThroughItsMaterialOnly()
+    public void Lightness_DrawsThroughItsMaterial_WithoutOneCopiesTheSource()
     {
         var camera = new GameObject("Camera");
         camera.AddComponent<Camera>();
@@ -170,8 +172,9 @@ public class ComponentTests
         Material material = new Material(new Shader());
         Add<Lightness>(camera, "_Material", null);
         camera.GetComponent<Camera>().Render();
-        Assert.Empty(Graphics.drawn);
+        Assert.Null(Assert.Single(Graphics.drawn).material);
 
+        Graphics.drawn.Clear();
         Host.Set(camera.GetComponent<Lightness>(), "_Material", material);
         camera.GetComponent<Camera>().Render();
         Assert.Same(material, Assert.Single(Graphics.drawn).material);

@@ -235,6 +235,8 @@ public class GameFlowTests
         Assert.Contains("window=GameWindow+RewardWindow", Host.Status());
         Assert.Equal(-500, RoadMgr.Instance.curRoad.transform.position.y);
         Assert.Equal(2, RewardPieces());
+        Transform stone = RoadMgr.Instance.gameObject.GetComponentInChildren<ObstacleStone>().transform;
+        Assert.Equal(stone.localScale.y / 2, stone.localPosition.y);
 
         Host.Command("touch NextRoad");
         Host.Command("touch NextRoad");

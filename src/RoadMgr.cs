@@ -68,12 +68,12 @@ public class RoadMgr : MonoBehaviour
         // indices 1 to Count-1; Random.Range's int upper bound is excluded.
         if (rewardIndex == 0)
         {
-            road = Instantiate(rewardRoadList[rewardIndex]) as GameObject;
+            road = Instantiate(rewardRoadList[rewardIndex]);
             road.transform.SetParent(transform);
         }
         else
         {
-            road = Instantiate(rewardRoadList[Random.Range(1, rewardRoadList.Count)]) as GameObject;
+            road = Instantiate(rewardRoadList[Random.Range(1, rewardRoadList.Count)]);
             road.transform.SetParent(transform);
             var pos = road.transform.localPosition;
             // ElementAt(Count-1) is the newest piece. Example: lengths 300 and 300 with the last
@@ -100,7 +100,7 @@ public class RoadMgr : MonoBehaviour
             GameObject.Destroy(curRoad);
         }
         // curLevel must be a valid index into roadList.
-        curRoad = Instantiate(roadList[curLevel]) as GameObject;
+        curRoad = Instantiate(roadList[curLevel]);
         curRoad.transform.parent = transform;
         curRoad.transform.position = Vector3.zero;
         curRoad.SetActive(true);

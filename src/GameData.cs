@@ -196,18 +196,18 @@ public class GameData
     /// </summary>
     public bool GetBoolPlayer(int ID)
     {
-        bool isIsland = false;
-        int itemIsland = GetInt(PlayerKey(ID),0);
-        if (itemIsland == 1)
+        bool isSet = false;
+        int playerValue = GetInt(PlayerKey(ID),0);
+        if (playerValue == 1)
         {
-            isIsland = true;
+            isSet = true;
         }
         else
         {
-            isIsland = false;
+            isSet = false;
         }
 
-        return isIsland;
+        return isSet;
     }
     /// <summary>
     /// Stores 1 and saves immediately.
@@ -228,20 +228,20 @@ public class GameData
     }
 
     // 获取bool值
-    public bool GetBool (string key, bool defauleValue = false)
+    public bool GetBool (string key, bool defaultValue = false)
     {
-        return GetBool2 (key, defauleValue);
+        return GetBool2 (key, defaultValue);
     }
 
     // 这一步判断其实可以省去,为了最大转换兼容,还是加上了
-    public bool GetBool2 (string key, bool defauleValue = false)
+    public bool GetBool2 (string key, bool defaultValue = false)
     {
         string value = null;
         if (dictData.TryGetValue (key, out value)) {
             // Values come from bool.ToString in SetBool, so they parse back.
             return bool.Parse (value);
         } else {
-            return defauleValue;
+            return defaultValue;
         }
     }
 
@@ -256,8 +256,7 @@ public class GameData
         get
         {
             // Returns an empty string when no time has been saved.
-            string a = PlayerPrefs.GetString(myTime);
-            return a;
+            return PlayerPrefs.GetString(myTime);
         }
     }
 }

@@ -53,7 +53,6 @@ public class DoorProp : BaseProp
     void OnDrawGizmos()
     {
         Gizmos.color = Color.red;
-        Vector3 s = transform.localScale;
         // The box is drawn to the left of the door along x and only shows the trigger range.
         Gizmos.DrawWireCube(transform.position + Vector3.left * triggerDis / 2, new Vector3(triggerDis, 1, 2));
     }

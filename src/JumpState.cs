@@ -3,7 +3,7 @@ using System.Collections;
 
 public class JumpState : State
 {
-    private Coroutine jumpCoroutinue;
+    private Coroutine jumpCoroutine;
 
     /// <summary>
     /// Static jump count shared by all instances; CheckState allows at most 2 jumps, or 3 when the
@@ -35,7 +35,7 @@ public class JumpState : State
             RunnerControl.Instance.animator.SetTrigger("Jump2");
         }
         RunnerControl.Instance.GetComponent<Rigidbody>().velocity = vel;
-        jumpCoroutinue = StartCoroutine(DurationTime());
+        jumpCoroutine = StartCoroutine(DurationTime());
 
         ParticleSystem.MainModule mm = RunnerControl.Instance.smoke.main;
 
@@ -48,10 +48,10 @@ public class JumpState : State
 
     public override void OnExit()
     {
-        if (jumpCoroutinue != null)
+        if (jumpCoroutine != null)
         {
-            StopCoroutine(jumpCoroutinue);
-            jumpCoroutinue = null;
+            StopCoroutine(jumpCoroutine);
+            jumpCoroutine = null;
         }
         ParticleSystem.MainModule mm = RunnerControl.Instance.smoke.main;
 
@@ -65,10 +65,10 @@ public class JumpState : State
     /// </summary>
     public void JumpEnd()
     {
-        if (jumpCoroutinue != null)
+        if (jumpCoroutine != null)
         {
-            StopCoroutine(jumpCoroutinue);
-            jumpCoroutinue = null;
+            StopCoroutine(jumpCoroutine);
+            jumpCoroutine = null;
         }
     }
 

@@ -26,9 +26,9 @@ public class LevelConfig : AbstractConfig
             _listLevelInfo.Clear();
         }
 
-        foreach(List<string> ste in data)
+        foreach(List<string> row in data)
         {
-            _listLevelInfo.Add( LevelInfo.Parse( ste ) );
+            _listLevelInfo.Add( LevelInfo.Parse( row ) );
         }
     }
 

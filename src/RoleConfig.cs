@@ -23,9 +23,9 @@ public class RoleConfig : AbstractConfig {
 			_RoleConfigInfo.Clear();
 		}
 		
-		foreach(List<string> ste in data)
+		foreach(List<string> row in data)
 		{
-			_RoleConfigInfo.Add(RoleInfo.Parse(ste));
+			_RoleConfigInfo.Add(RoleInfo.Parse(row));
 		}
 	}
 

@@ -25,9 +25,9 @@ public class ShopItemConfig : AbstractConfig
             _ShopItemConfig.Clear();
         }
 
-        foreach(List<string> ste in data)
+        foreach(List<string> row in data)
         {
-            _ShopItemConfig.Add( ShopItemInfo.Parse( ste ) );
+            _ShopItemConfig.Add( ShopItemInfo.Parse( row ) );
         }
     }
     public override void OnEnable()

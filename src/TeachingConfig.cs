@@ -25,9 +25,9 @@ public class TeachingConfig : AbstractConfig
             _TeachingConfig.Clear();
         }
 
-        foreach(List<string> ste in data)
+        foreach(List<string> row in data)
         {
-            _TeachingConfig.Add( TeachingInfo.Parse( ste ) );
+            _TeachingConfig.Add( TeachingInfo.Parse( row ) );
         }
     }
 

@@ -15,10 +15,6 @@ public class TimeRewardConfig : AbstractConfig
 
 	private string key = "TimeRewardConfig";
 
-	public TimeRewardConfig()
-	{
-	}
-
 	/// <summary>
 	/// Rebuilds the list in place from table rows; each row becomes one entry through
 	/// TimeRewardInfo.Parse. The lookup dictionary is not rebuilt here.
@@ -33,9 +29,9 @@ public class TimeRewardConfig : AbstractConfig
 		{
 			this._TimeRewardConfig.Clear();
 		}
-		foreach (List<string> strs in data)
+		foreach (List<string> row in data)
 		{
-			this._TimeRewardConfig.Add(TimeRewardInfo.Parse(strs));
+			this._TimeRewardConfig.Add(TimeRewardInfo.Parse(row));
 		}
 	}
 
